@@ -158,16 +158,18 @@ public class CreateEnemyManager : MonoBehaviour
             {
                 var backCount = WuJingConfigData.Instance.GetBackCount();//回退猝发波的数量
                 // Endless mode steps back by the configured count and clamps at 0. With 10 waves
-                // and a back count of 3, play resumes at index 7. The waves that follow run
-                // without their configured start delay.
+                // and a back count of 3, play resumes at index 7, without that wave's configured
+                // start delay; the index then points one past it, as in LoadStartWave.
                 waveIndex = waveIndex - backCount;
                 waveIndex = waveIndex > 0 ? waveIndex : 0;
                 StartCoroutine(CreateWaveByID(waveIdList[waveIndex]));
+                waveIndex++;
             }
             else
             {
                 waveIndex = 0;
                 StartCoroutine(CreateWaveByID(waveIdList[waveIndex]));
+                waveIndex++;
                 // If the restarted wave has nothing to kill yet, this schedules another load,
                 // since RecycleEnemy would never trigger one.
                 if (curWaveEnemy.Count < 1)

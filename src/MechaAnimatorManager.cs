@@ -8,12 +8,19 @@ public class MechaAnimatorManager : MonoBehaviour
 
     private AnimatorStateInfo animState;
 
+    public int curMotion;
+
     /// <summary>
-    /// Caches the Animator on this object. Init must run before anything reads mechaAnim.
+    /// Caches the Animator on this object and hands itself to its callbacks. Init must run before
+    /// anything reads mechaAnim.
     /// </summary>
     public void Init()
     {
         mechaAnim = GetComponent<Animator>();
+        foreach (MechaAnimStateCallBack callBack in mechaAnim.GetBehaviours<MechaAnimStateCallBack>())
+        {
+            callBack.animControllor = this;
+        }
     }
 
     public void Fly()
@@ -23,9 +30,12 @@ public class MechaAnimatorManager : MonoBehaviour
 
     public void MotionEnterHandler(int shortNameHash)
     {
+        curMotion = shortNameHash;
     }
 
     public void MotionExitHandler(int shortNameHash)
     {
+        if (curMotion == shortNameHash)
+            curMotion = 0;
     }
 }
