@@ -1,0 +1,9 @@
+public class CloudMoveManager : BackgroundMove
+{
+    public static CloudMoveManager Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+}

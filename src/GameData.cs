@@ -1,0 +1,5 @@
+public class GameData : SingletonBase<GameData>
+{
+    public bool IsPause;
+    public int Score;
+}

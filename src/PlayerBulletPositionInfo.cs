@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerBulletPositionInfo
+{
+    public Vector3 pos;
+}

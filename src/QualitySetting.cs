@@ -1,0 +1,10 @@
+public enum DeviceQualityLevel
+{
+    Low,
+    High,
+}
+
+public class QualitySetting
+{
+    public static DeviceQualityLevel deviceQualityLevel;
+}
