@@ -256,7 +256,7 @@ public class CreateEnemyManager : MonoBehaviour
         // empty and be destroyed.
         enemy.parentAnchor.parent = enemyPool.transform;
         enemyPool.Despawn(enemy.parentAnchor);
-        curWaveEnemy.Remove(enemy);
+        bool wasInWave = curWaveEnemy.Remove(enemy);
         if (curWaveEnemy.Count <= 0)
         {
             // Only the oldest group is checked, and only when it has no children left; groups
@@ -266,8 +266,9 @@ public class CreateEnemyManager : MonoBehaviour
                 Destroy(waveTransList[0].gameObject);
                 waveTransList.RemoveAt(0);
             }
-            // Each emptying of the list schedules one load, one second later.
-            Invoke("LoadNextWave", 1f);
+            // Each emptying of the list by its own enemy schedules one load, one second later.
+            if (wasInWave)
+                Invoke("LoadNextWave", 1f);
         }
     }
 
