@@ -44,7 +44,7 @@ public class BaseEnemy : BaseItem
             bulletLaunch.StartLaunch();
     }
 
-    public virtual void PlayAttackAnimate(int actionIndex)
+    public virtual void PlayAttackAnimate(int animateId)
     {
     }
 

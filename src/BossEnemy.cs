@@ -102,14 +102,14 @@ public class BossEnemy : BaseEnemy
         }
     }
 
-    public override void PlayAttackAnimate(int actionIndex)
+    public override void PlayAttackAnimate(int animateId)
     {
         if (animManager == null)
         {
             return;
         }
-        // The value is the animation id, and only 1 and 2 are attacks; any other id plays idle.
-        switch (actionIndex)
+        // Only 1 and 2 are attacks; any other id plays idle.
+        switch (animateId)
         {
             case 0:
                 animManager.EnterToIdle();
