@@ -132,8 +132,7 @@ public class CreateEnemyManager : MonoBehaviour
             {
                 StartCoroutine(IECreateWaveByID(curWaveID));
 
-                bool isBoss = EnemyWaveData.Instance.GetIsBoss(int.Parse(curWaveID));
-                if (isBoss)
+                if (EnemyWaveData.Instance.GetIsBoss(int.Parse(curWaveID)))
                 {
                     GamePlayerUIControllor.Instance.ShowLevelHint(LevelHintType.BossIsComming);
                     // The flag is only ever set to true, so the condition does not change the
@@ -183,8 +182,7 @@ public class CreateEnemyManager : MonoBehaviour
 
     IEnumerator IECreateWaveByID(string ID)
     {
-        int id = int.Parse(ID);
-        float delay = EnemyWaveData.Instance.GetDelay(id);//获取延时时间
+        float delay = EnemyWaveData.Instance.GetDelay(int.Parse(ID));//获取延时时间
         if (delay <= 0f)
         {
             StartCoroutine(CreateWaveByID(ID));
