@@ -12,5 +12,5 @@ public class AnimatorNameDefine
     public static readonly int Attack3State = Animator.StringToHash("Attack3");
 
     public static readonly int SpeedUpBackState = Animator.StringToHash("jiasuback");
-    public static readonly int ChuChangkState = Animator.StringToHash("chuchang");
+    public static readonly int ChuChangState = Animator.StringToHash("chuchang");
 }

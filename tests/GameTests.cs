@@ -141,8 +141,8 @@ public class GameTests
     {
         Build();
         MechaAnimatorManager mecha = PlayerController.Instance.GetComponentInChildren<MechaAnimatorManager>();
-        mecha.GetComponent<Animator>().Play(AnimatorNameDefine.ChuChangkState);
-        Assert.Equal(AnimatorNameDefine.ChuChangkState, mecha.curMotion);
+        mecha.GetComponent<Animator>().Play(AnimatorNameDefine.ChuChangState);
+        Assert.Equal(AnimatorNameDefine.ChuChangState, mecha.curMotion);
     }
 
     [Fact]
