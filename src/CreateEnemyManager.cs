@@ -282,8 +282,8 @@ public class CreateEnemyManager : MonoBehaviour
         invincibleGO.SetActive(true);
         // The background and clouds ramp to five times their speed over one second; EndInvincible
         // divides by five to return to the starting speed.
-        float startSpeed = move.speed * 5;
-        DOTween.To(() => move.speed, x => move.speed = x, startSpeed, 1).SetId("SpeedUpBackground");
+        float backgroundSpeed = move.speed * 5;
+        DOTween.To(() => move.speed, x => move.speed = x, backgroundSpeed, 1).SetId("SpeedUpBackground");
         float cloudSpeed = CloudMoveManager.Instance.speed * 5;
         DOTween.To(() => CloudMoveManager.Instance.speed, x => CloudMoveManager.Instance.speed = x, cloudSpeed, 1);
     }
@@ -293,8 +293,8 @@ public class CreateEnemyManager : MonoBehaviour
         PlayerController.Instance.isInvincible = false;
         var move = BackgroundTypeManager.Instance.move;
         invincibleGO.SetActive(false);
-        float startSpeed = move.speed / 5;
-        DOTween.To(() => move.speed, x => move.speed = x, startSpeed, 1).SetId("SpeedDownBackground");
+        float backgroundSpeed = move.speed / 5;
+        DOTween.To(() => move.speed, x => move.speed = x, backgroundSpeed, 1).SetId("SpeedDownBackground");
         float cloudSpeed = CloudMoveManager.Instance.speed / 5;
         DOTween.To(() => CloudMoveManager.Instance.speed, x => CloudMoveManager.Instance.speed = x, cloudSpeed, 1);
     }
