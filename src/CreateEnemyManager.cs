@@ -47,7 +47,7 @@ public class CreateEnemyManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        enemyPool = PathologicalGames.PoolManager.Pools["EnemyPool"];
+        enemyPool = PoolManager.Pools["EnemyPool"];
     }
 
     public void StartGame()
